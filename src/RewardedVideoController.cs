@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the currency in PlayerPrefs "Currency".
+/// </summary>
+public class RewardedVideoController : MonoBehaviour
+{
+    public static RewardedVideoController Instance;
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    public void AddCurrency(int amount)
+    {
+        PlayerPrefs.SetInt("Currency", PlayerPrefs.GetInt("Currency") + amount);
+    }
+}
