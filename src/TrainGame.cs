@@ -7,7 +7,7 @@ using UnityEngine;
 public class TrainGame : MonoBehaviour
 {
     public static TrainGame Instance;
-    public bool isDone;
+    public bool isDone = true;
     [Header("Main Objects")]
     public GameObject player;
 
@@ -72,7 +72,7 @@ public class TrainGame : MonoBehaviour
     private void UpdateTryIcons()
     {
         // The count drops before the icons are redrawn. With three icons and tryCount 3, the first
-        // tap leaves icons 0 and 1 on and clears icon 2.
+        // tap leaves icons 0 and 1 on and sets icon 2 to tryOff.
         tryCount--;
         
         for (int i = 0; i < tryIcons.Length; i++)
@@ -83,7 +83,7 @@ public class TrainGame : MonoBehaviour
             }
             else
             {
-                tryIcons[i].sprite2D = null;
+                tryIcons[i].sprite2D = tryOff;
             }
         }
     }
