@@ -21,28 +21,28 @@ while ((line = Console.ReadLine()) != null)
             scene.select.Load();
             break;
         case "tap":
-            scene.Tap(float.Parse(words[1], CultureInfo.InvariantCulture),
-                float.Parse(words[2], CultureInfo.InvariantCulture));
+            scene.Tap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
             break;
         default:
             Console.WriteLine("commands: left, right, load, tap X Y");
             continue;
     }
-    Console.WriteLine(scene.Status());
+    var screen = scene.select.endGameContainer.activeSelf ? "end" : scene.select.gameContainer.activeSelf ? "game" : "select";
+    Console.WriteLine(FormattableString.Invariant($"{screen} item {scene.select.itemIndex} tries {scene.game.tryCount} x {scene.game.movePart.transform.position.x} score {scene.best.currentScoreLabel.text} best {scene.best.bestScoreLabel.text} currency {PlayerPrefs.GetInt("Currency")}"));
 }
 
 /// <summary>
 /// Builds the scene as the scene file would and does the engine's part: Awake, Start, taps, frames
-/// and the ball's contacts with the parts.
+/// and the ball's contacts.
 /// </summary>
 public class Scene
 {
     public TrainSelect select;
     public TrainGame game;
     public BestScore best;
-    public List<BoxCollider> parts = new List<BoxCollider>();
+    public List<Collider> parts = new List<Collider>();
     private readonly BallTrigger ball;
-    private readonly HashSet<BoxCollider> entered = new HashSet<BoxCollider>();
+    private readonly HashSet<Collider> entered = new HashSet<Collider>();
     private readonly List<GameObject> objects = new List<GameObject>();
 
     public Scene()
@@ -51,18 +51,15 @@ public class Scene
         Camera.main = Make(0, 0, -10).AddComponent<Camera>();
         var wall = Make(0, 0, 10);
         wall.layer = 8;
-        wall.AddComponent<BoxCollider>().size = new Vector3(20, 20, 1);
+        wall.AddComponent<Collider>().size = new Vector3(20, 20, 1);
         // Columns of two parts at x -5, 0 and 5; the top part at x 5 is not Destroyable.
-        for (int x = -5; x <= 5; x += 5)
+        for (int i = 0; i < 6; i++)
         {
-            for (int y = 0; y < 2; y++)
-            {
-                var part = Make(x, y, 5);
-                part.tag = x == 5 && y == 1 ? "Untagged" : "Destroyable";
-                part.AddComponent<Rigidbody>().isKinematic = true;
-                parts.Add(part.AddComponent<BoxCollider>());
-                parts[^1].size = new Vector3(1, 1, 1);
-            }
+            var part = Make(i / 2 * 5 - 5, i % 2, 5);
+            part.tag = i == 5 ? "Untagged" : "Destroyable";
+            part.AddComponent<Rigidbody>().isKinematic = true;
+            parts.Add(part.AddComponent<Collider>());
+            parts[i].size = new Vector3(1, 1, 1);
         }
 
         select = Add<TrainSelect>();
@@ -95,10 +92,8 @@ public class Scene
         objects.ForEach(made => made.SendMessage("Start"));
     }
 
-    /// <summary>
-    /// Taps the screen, then runs frames until the swing has ended; while the arm swings the ball
-    /// enters each part in the vehicle's column, once per part.
-    /// </summary>
+    // Taps, then runs frames until the swing has ended; while the arm swings the ball enters each part
+    // in the vehicle's column, once per part.
     public void Tap(float x, float y)
     {
         Input.mousePosition = new Vector3(x, y, 0);
@@ -106,42 +101,25 @@ public class Scene
         for (int frame = 0; frame < 100000 && !game.isDone; frame++)
         {
             game.gameObject.SendMessage("Update");
-            var column = game.movePart.transform.position.x;
-            foreach (var part in parts.Where(p => game.canRotate
-                && Math.Abs(p.transform.position.x - column) <= p.size.x / 2 && entered.Add(p)))
+            foreach (var part in parts.Where(p => game.canRotate && Math.Abs(p.transform.position.x
+                - game.movePart.transform.position.x) <= p.size.x / 2 && entered.Add(p)))
             {
                 ball.gameObject.SendMessage("OnTriggerEnter", part);
             }
         }
     }
 
-    public string Status()
-    {
-        var screen = select.endGameContainer.activeSelf ? "end" : select.gameContainer.activeSelf ? "game" : "select";
-        return FormattableString.Invariant(
-            $"{screen} item {select.itemIndex} tries {game.tryCount} x {game.movePart.transform.position.x} score {best.currentScoreLabel.text} best {best.bestScoreLabel.text} currency {PlayerPrefs.GetInt("Currency")}");
-    }
-
-    private GameObject Make(float x = 0, float y = 0, float z = 0)
+    private GameObject Make(float x = 0, float y = 0, float z = 0, bool active = true)
     {
         var made = new GameObject();
         made.transform.position = new Vector3(x, y, z);
+        made.SetActive(active);
         objects.Add(made);
         return made;
     }
 
-    private T Add<T>() where T : Component, new()
-    {
-        return Make().AddComponent<T>();
-    }
+    private T Add<T>() where T : Component, new() => Make().AddComponent<T>();
 
-    private GameObject[] Hidden(int count)
-    {
-        var hidden = Enumerable.Range(0, count).Select(i => Make()).ToArray();
-        foreach (var made in hidden)
-        {
-            made.SetActive(false);
-        }
-        return hidden;
-    }
+    private GameObject[] Hidden(int count) =>
+        Enumerable.Range(0, count).Select(i => Make(active: false)).ToArray();
 }
