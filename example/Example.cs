@@ -65,11 +65,11 @@ public class Scene
         select = Add<TrainSelect>();
         select.selectContainer = Make();
         select.gameContainer = Make();
-        select.endGameContainer = Hidden(1)[0];
+        select.endGameContainer = Make(active: false);
         select.items = Hidden(3);
 
         game = Add<TrainGame>();
-        game.gameWorld = Hidden(1)[0];
+        game.gameWorld = Make(active: false);
         game.gameItems = Hidden(3);
         game.tryIcons = new[] { Add<UI2DSprite>(), Add<UI2DSprite>(), Add<UI2DSprite>() };
         game.tryOn = new Sprite();
