@@ -79,7 +79,7 @@ public class Scene
         game.moveSpeed = 5;
         game.rotateSpeed = 2;
         game.maxAngel = 45;
-        game.wallMask = new LayerMask { value = 1 << 8 };
+        game.wallMask = new LayerMask { value = 1 << wall.layer };
 
         ball = Add<BallTrigger>();
         best = Add<BestScore>();
