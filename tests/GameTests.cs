@@ -3,10 +3,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of shared/design.md, each on a new scene of the example's. One class, so that
-/// the tests run one at a time over the scripts' static Instance fields.
+/// One test for each thing the game does, each on a new scene of the example's. One class, so
+/// that the tests run one at a time over the scripts' static Instance fields.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     private readonly Scene scene = new Scene();
 
